@@ -836,7 +836,7 @@ public class CardController : MonoBehaviour
                 money = money + (int)(temp_bet * 1.5f);
                 if (MoneyController.instance != null)
                 {
-                    MoneyController.instance.SetMoneyToDevice(temp_bet);
+                    MoneyController.instance.SetMoneyToDevice((int)(temp_bet * 1.5f));
                 }
                 StartCoroutine(moneyWinFly((int)(temp_bet * 1.5f)));
                 StartCoroutine(ShowPanelWin_BJ((int)(temp_bet * 1.5f)));
@@ -1962,7 +1962,7 @@ public class CardController : MonoBehaviour
                 money = money + (int)(temp_bet1 * 1.5f);
                 if (MoneyController.instance != null)
                 {
-                    MoneyController.instance.SetMoneyToDevice(temp_bet1);
+                    MoneyController.instance.SetMoneyToDevice((int)(temp_bet1 * 1.5f));
                 }
                 StartCoroutine(moneyWinFly((int)(temp_bet1 * 1.5f)));
                 timeWait = 2f;
@@ -2016,7 +2016,7 @@ public class CardController : MonoBehaviour
                 money = money + (int)(temp_bet2 * 1.5f);
                 if (MoneyController.instance != null)
                 {
-                    MoneyController.instance.SetMoneyToDevice(temp_bet2);
+                    MoneyController.instance.SetMoneyToDevice((int)(temp_bet2 * 1.5f));
                 }
                 StartCoroutine(moneyWinFly((int)(temp_bet2 * 1.5f)));
                 timeWait = 2f;
@@ -2060,9 +2060,9 @@ public class CardController : MonoBehaviour
             C_name.gameObject.SetActive(true);
             C_BJ.gameObject.SetActive(true);
             C_money.gameObject.SetActive(true);
-            // The panel shows the unrounded 1.5 times amount: 15 shows as $22.5, while 22 was
-            // added to the balance.
-            C_money.text = "$" + Mathf.Abs(_C_money * 1.5f).ToString();
+            // The panel shows the 1.5 times amount cast down, as it was added to the balance: 15
+            // shows as $22.
+            C_money.text = "$" + Mathf.Abs((int)(_C_money * 1.5f)).ToString();
         }
         else if (_C_State == 2)
         {
@@ -2076,7 +2076,7 @@ public class CardController : MonoBehaviour
             D_name.gameObject.SetActive(true);
             D_BJ.gameObject.SetActive(true);
             D_money.gameObject.SetActive(true);
-            D_money.text = "$" + Mathf.Abs(_D_money * 1.5f).ToString();
+            D_money.text = "$" + Mathf.Abs((int)(_D_money * 1.5f)).ToString();
         }
         else if (_D_State == 2)
         {

@@ -95,11 +95,6 @@ namespace UnityEngine
         {
             return System.Math.Abs(value);
         }
-
-        public static float Abs(float f)
-        {
-            return System.Math.Abs(f);
-        }
     }
 
     public static class Debug
