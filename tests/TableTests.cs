@@ -75,7 +75,7 @@ public class TableTests
     }
 
     [Fact]
-    public void HitToABustLosesWithoutTheBankerDrawing()
+    public void HitToABustLosesWithoutTheBankerDrawingAndStopsAtFiveCards()
     {
         Table t = new Table();
         t.Press(t.cc.coin100);
@@ -87,6 +87,15 @@ public class TableTests
         Assert.False(t.cc.hit_btn.activeSelf);
         GameLoop.RunUntilIdle();
         Assert.Equal(800, t.Balance);
+
+        t.Deal(2, 10, 2, 7, 2, 2, 3);
+        for (int i = 0; i < 3; i++)
+        {
+            t.Press(t.cc.func_Hit);
+        }
+        Assert.Equal("11", t.cc.a_Sum_text.text);
+        Assert.False(t.cc.hit_btn.activeSelf);
+        Assert.True(t.cc.stand_btn.activeSelf);
     }
 
     [Fact]
