@@ -19,7 +19,7 @@ public static class Program
     {
         table = TableScene.Build(args.Length > 0 ? int.Parse(args[0]) : 1);
         Pay pay = null;
-        RunAndShow();
+        GameLoop.RunUntilIdle(Show);
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
@@ -49,25 +49,17 @@ public static class Program
                     pressed.press();
                 }
             }
-            RunAndShow();
+            GameLoop.RunUntilIdle(Show);
         }
     }
 
-    /// <summary>
-    /// Runs game time until nothing is pending, one frame at least, as GameLoop.RunUntilIdle does.
-    /// </summary>
-    private static void RunAndShow()
+    private static void Show()
     {
-        do
+        string screen = Screen();
+        if (screen != shown)
         {
-            GameLoop.Frame();
-            string screen = Screen();
-            if (screen != shown)
-            {
-                Console.WriteLine(shown = screen);
-            }
+            Console.WriteLine(shown = screen);
         }
-        while (GameLoop.pending);
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class GameLoop
     {
-        public const float frameTime = 1f / 60f;
+        private const float frameTime = 1f / 60f;
 
         private class Routine
         {
@@ -53,13 +53,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Runs one frame at least, so that Update shows what the last call changed.
+        /// Runs one frame at least, so that Update shows what the last call changed; afterFrame,
+        /// where given, runs after each frame, as drawing the screen would.
         /// </summary>
-        public static void RunUntilIdle()
+        public static void RunUntilIdle(System.Action afterFrame = null)
         {
             do
             {
                 Frame();
+                afterFrame?.Invoke();
             }
             while (pending);
         }
