@@ -157,7 +157,6 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation;
         public Vector3 localScale = new Vector3(1, 1, 1);
-        public Transform parent;
 
         public Vector3 localPosition
         {
@@ -173,7 +172,6 @@ namespace UnityEngine
 
         public void SetParent(Transform parent)
         {
-            this.parent = parent;
         }
     }
 
