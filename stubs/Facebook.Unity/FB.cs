@@ -1,5 +1,5 @@
-// Billing stand-in for the Facebook SDK's FB.Canvas.Pay (not the SDK, no network): it records
-// what it was asked and always answers unpaid, through the callback it is given.
+// Billing stand-in for the Facebook SDK's FB.Canvas.Pay (not the SDK, no network): it records and
+// logs what it was asked and always answers unpaid, through the callback it is given.
 using System.Collections.Generic;
 
 namespace Facebook.Unity
@@ -35,6 +35,7 @@ namespace Facebook.Unity
                 FacebookDelegate<IPayResult> callback)
             {
                 asked.Add((product, action, quantity));
+                UnityEngine.Debug.Log("Pay asked: " + product + " " + action + " " + quantity);
                 callback(new PayResult());
             }
         }
