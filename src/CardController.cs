@@ -93,6 +93,7 @@ public class CardController : MonoBehaviour
     public bool isShowCard;
     private bool isR;
     private bool isL;
+    private bool isInsureAnswered;
     private bool FirstDouble = true;
     //text
     public Text Money_text;
@@ -823,7 +824,7 @@ public class CardController : MonoBehaviour
             //hoa
         }
 
-        else if (a_Sum == 21 && a_Sum == b_Sum && cards_Player_1.Count == 2 && cards_Banker.Count == 2)
+        else if (a_Sum == 21 && a_Sum == b_Sum && (cards_Player_1.Count == 2) == (cards_Banker.Count == 2))
         {
             //hoa
         }
@@ -1345,24 +1346,39 @@ public class CardController : MonoBehaviour
             // The panel starts 100 units left of its centre and slides in; ienum_InsureAnsNo
             // slides it back out the same way.
             Panel_Insure.transform.position = CurrentPanelCenter - new Vector3(100f, 0f, 0f);
+            isInsureAnswered = false;
             Panel_Insure.SetActive(true);
             Panel_Insure.transform.DOMove(CurrentPanelCenter, 0.5f);
         }
     }
 
     /// <summary>
-    /// Insurance costs the full bet. The panel is closed first so it cannot be answered twice.
+    /// Insurance costs the full bet. The panel takes one answer, then slides out.
     /// </summary>
     public void InsureAnsYes()
     {
+        if (isInsureAnswered)
+        {
+            return;
+        }
+        isInsureAnswered = true;
         StartCoroutine(ienum_InsureAnsNo());
         money = money - money_bet;
+        if (MoneyController.instance != null)
+        {
+            MoneyController.instance.SetMoneyToDevice(-money_bet);
+        }
         StartCoroutine(moneyWinFly(-money_bet));
         StartCoroutine(CheckInsureAns());
     }
 
     public void InsureAnsNo()
     {
+        if (isInsureAnswered)
+        {
+            return;
+        }
+        isInsureAnswered = true;
         StartCoroutine(ienum_InsureAnsNo());
     }
 
@@ -1393,6 +1409,10 @@ public class CardController : MonoBehaviour
             yield return new WaitForSeconds(1f);
 
             money = money + money_bet;
+            if (MoneyController.instance != null)
+            {
+                MoneyController.instance.SetMoneyToDevice(money_bet);
+            }
             StartCoroutine(moneyWinFly(money_bet));
             StartCoroutine(ienum_CallCardBack(0f));
         }
@@ -1504,7 +1524,7 @@ public class CardController : MonoBehaviour
     }
 
     /// <summary>
-    /// Hit goes to the right hand while isR is true, otherwise to the left hand.
+    /// Hit goes to the right hand while isR is true, otherwise to the left hand while isL is true.
     /// </summary>
     IEnumerator ienum_ButtonHitSplit()
     {
@@ -1535,7 +1555,7 @@ public class CardController : MonoBehaviour
                     break;
             }
         }
-        else
+        else if (isL)
         {
             //them'
             cards_Player_2.Add(cards[indexCards]);
@@ -1944,12 +1964,12 @@ public class CardController : MonoBehaviour
 
         int temp_bet1;
         temp_bet1 = money_bet + money_bet_double_1;
-        if (c_Sum == b_Sum && c_Sum != 21 && b_Sum != 21)
+        if (c_Sum == b_Sum && c_Sum < 21)
         {
             //hoa
         }
 
-        else if (c_Sum == 21 && c_Sum == b_Sum && cards_Player_1.Count == 2 && cards_Banker.Count == 2)
+        else if (c_Sum == 21 && c_Sum == b_Sum && (cards_Player_1.Count == 2) == (cards_Banker.Count == 2))
         {
             //hoa
         }
@@ -1998,12 +2018,12 @@ public class CardController : MonoBehaviour
         yield return new WaitForSeconds(timeWaitForNextHand);
         int temp_bet2;
         temp_bet2 = money_bet + money_bet_double_2;
-        if (d_Sum == b_Sum && d_Sum != 21 && b_Sum != 21)
+        if (d_Sum == b_Sum && d_Sum < 21)
         {
             //hoa
         }
 
-        else if (d_Sum == 21 && d_Sum == b_Sum && cards_Player_2.Count == 2 && cards_Banker.Count == 2)
+        else if (d_Sum == 21 && d_Sum == b_Sum && (cards_Player_2.Count == 2) == (cards_Banker.Count == 2))
         {
             //hoa
         }

@@ -121,6 +121,9 @@ public class TableTests
         t.Press(t.cc.func_Stand);
         Assert.Equal(900, t.Balance);
         Assert.Equal("$ 100", t.Bet);
+        t.Deal(5, 10, 6, 4, 10, 7);
+        t.Press(t.cc.func_Hit);
+        Assert.Equal(900, t.Balance);
     }
 
     [Fact]
@@ -175,6 +178,7 @@ public class TableTests
         Assert.False(t.cc.Panel_Insure.activeSelf);
         Assert.Equal(900, t.Balance);
         Assert.True(t.cc.stand_btn.activeSelf);
+        Assert.Equal(1000, new Table(freshDevice: false).Balance);
     }
 
     [Fact]
@@ -200,6 +204,18 @@ public class TableTests
         GameLoop.RunUntilIdle();
         Assert.Equal(900, t.Balance);
         Assert.Empty(t.cc.cards_Player_2);
+
+        t.Deal(8, 10, 8, 6, 3, 2, 10, 9, 5);
+        t.Press(t.cc.ButtonSplit);
+        t.Press(t.cc.ButtonHitSplit);
+        t.Press(t.cc.ButtonHitSplit);
+        t.Press(t.cc.ButtonStandSplit);
+        Assert.Equal(800, t.Balance);
+        t.Deal(8, 10, 8, 6, 6, 10, 10, 8);
+        t.Press(t.cc.ButtonSplit);
+        t.Press(t.cc.ButtonHitSplit);
+        t.Press(t.cc.ButtonStandSplit);
+        Assert.Equal(800, t.Balance);
     }
 
     [Fact]
