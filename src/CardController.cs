@@ -1052,7 +1052,7 @@ public class CardController : MonoBehaviour
     {
         if (_money >= 500)
         {
-            int temp = (int)_money / 500;
+            int temp = _money / 500;
             for (int i = 0; i < temp; i++)
             {
                 InsCoin_Double(4);
@@ -1062,7 +1062,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 100)
         {
-            int temp = (int)_money / 100;
+            int temp = _money / 100;
             for (int i = 0; i < temp; i++)
             {
                 InsCoin_Double(3);
@@ -1072,7 +1072,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 10)
         {
-            int temp = (int)_money / 10;
+            int temp = _money / 10;
             for (int i = 0; i < temp; i++)
             {
                 InsCoin_Double(2);
@@ -1082,7 +1082,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 1)
         {
-            int temp = (int)_money;
+            int temp = _money;
             for (int i = 0; i < temp; i++)
             {
                 InsCoin_Double(1);
@@ -2197,7 +2197,7 @@ public class CardController : MonoBehaviour
     {
         if (_money >= 500)
         {
-            int temp = (int)_money / 500;
+            int temp = _money / 500;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinSplit_mini(4);
@@ -2207,7 +2207,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 100)
         {
-            int temp = (int)_money / 100;
+            int temp = _money / 100;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinSplit_mini(3);
@@ -2217,7 +2217,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 10)
         {
-            int temp = (int)_money / 10;
+            int temp = _money / 10;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinSplit_mini(2);
@@ -2227,7 +2227,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 1)
         {
-            int temp = (int)_money;
+            int temp = _money;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinSplit_mini(1);
@@ -2283,7 +2283,7 @@ public class CardController : MonoBehaviour
     {
         if (_money >= 500)
         {
-            int temp = (int)_money / 500;
+            int temp = _money / 500;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinDoubleSplit(4);
@@ -2293,7 +2293,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 100)
         {
-            int temp = (int)_money / 100;
+            int temp = _money / 100;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinDoubleSplit(3);
@@ -2303,7 +2303,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 10)
         {
-            int temp = (int)_money / 10;
+            int temp = _money / 10;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinDoubleSplit(2);
@@ -2313,7 +2313,7 @@ public class CardController : MonoBehaviour
         }
         if (_money >= 1)
         {
-            int temp = (int)_money;
+            int temp = _money;
             for (int i = 0; i < temp; i++)
             {
                 InsCoinDoubleSplit(1);
