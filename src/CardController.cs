@@ -1536,8 +1536,7 @@ public class CardController : MonoBehaviour
             cards_Player_1.Add(cards[indexCards]);
             cards[indexCards].GetComponent<Card>().LoadImage();
 
-            int num = cards_Player_1.Count;
-            switch (num)
+            switch (cards_Player_1.Count)
             {
                 case 3:
                     cards[indexCards].transform.DORotate(pos13.transform.localRotation.eulerAngles, speedCard);
@@ -1630,8 +1629,7 @@ public class CardController : MonoBehaviour
                 StartCoroutine(DoubleInscoinSplit(money_bet));
                 cards_Player_1.Add(cards[indexCards]);
                 cards[indexCards].GetComponent<Card>().LoadImage();
-                int num = cards_Player_1.Count;
-                switch (num)
+                switch (cards_Player_1.Count)
                 {
                     case 3:
                         cards[indexCards].transform.DORotate(pos13.transform.localRotation.eulerAngles, speedCard);
@@ -1653,8 +1651,7 @@ public class CardController : MonoBehaviour
                 StartCoroutine(DoubleInscoinSplit(money_bet));
                 cards_Player_2.Add(cards[indexCards]);
                 cards[indexCards].GetComponent<Card>().LoadImage();
-                int num = cards_Player_2.Count;
-                switch (num)
+                switch (cards_Player_2.Count)
                 {
                     case 3:
                         cards[indexCards].transform.DORotate(pos18.transform.localRotation.eulerAngles, speedCard);
